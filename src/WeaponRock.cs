@@ -39,7 +39,7 @@ class WeaponRock : Weapon
 		if (rockPickedUp && state == WeaponState.Ready)
 		{
 			state = WeaponState.PowerUp;
-			// A press in the frame of pickup also starts charging, since FirePrimaryPressed runs
+			// The press that picks a rock up starts no charge, since FirePrimaryPressed runs
 			// before FirePrimary in the selector.
 			StartCoroutine(PowerUpThrow());
 		}	
