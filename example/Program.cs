@@ -14,6 +14,7 @@ class Program
 
 		MakePlayer(1, -1);
 		GameObject[] targets = { MakeRock(0, true), MakeRock(3, true), MakeRock(-3, false) };
+		string[] names = { "rock1", "rock2", "crate" };
 		AxisTranslate platform = Make(new Vector3(0, -5, 20)).AddComponent<AxisTranslate>();
 		GameObject display = new GameObject();
 		GUIText countdownText = display.AddComponent<GUIText>();
@@ -34,7 +35,6 @@ class Program
 			MonoBehaviour.Frame();
 
 			string shown = frame + ": platform " + platform.transform.position + " | " + countdownText.text;
-			string[] names = { "rock1", "rock2", "crate" };
 			for (int i = 0; i < targets.Length; i++)
 			{
 				shown += " | " + names[i] + " " + targets[i].transform.position + (targets[i].renderer.enabled ? "" : " hidden") + " v=" + targets[i].rigidbody.velocity;
