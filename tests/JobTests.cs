@@ -38,7 +38,7 @@ public class JobTests
 		{
 			AxisTranslate platform = Program.Make(start).AddComponent<AxisTranslate>();
 			platform.translationAxis = (AxisTranslate.TranslationAxis)axis;
-			Vector3 end = start + directions[axis] * 10;
+			Vector3 end = start + directions[axis] * platform.travelDistance;
 			Frames(10);
 			Assert.Equal(start, platform.transform.position);
 			Frames(10);
